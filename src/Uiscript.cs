@@ -115,6 +115,10 @@ public class Uiscript : MonoBehaviour
                     // Loads the next scene by build index.
                     Application.LoadLevel(Application.loadedLevel + 1);
 				}
+                if (hit.collider.name == "btup")
+                    islift = true;
+                if (hit.collider.name == "btdown")
+                    nolift = true;
                 if (hit.collider.name == "rate1")
                 {
                     Application.OpenURL("market://details?id=com.example.carlifter");
