@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +61,28 @@ public abstract class Host
     {
         Mouse(button, true);
         Mouse(button, false);
+    }
+
+    protected static void Touches(params Touch[] touches)
+    {
+        Input.touches = touches;
+        PlayerLoop.Frame();
+    }
+
+    protected static Touch Finger(int id, float x, float y, TouchPhase phase) =>
+        new Touch { fingerId = id, position = new Vector2(x, y), phase = phase };
+
+    protected static Touch Finger(int id, GameObject at, TouchPhase phase) => Finger(id, at.transform.position.x, at.transform.position.y, phase);
+
+    protected static Transform[] Transforms(string name, int count, params Type[] components) =>
+        Enumerable.Range(0, count).Select(i => new GameObject(name + i, components).transform).ToArray();
+
+    /// <summary>The rotation in degrees of what OnGUI drew, about the drawn rectangle's centre.</summary>
+    protected static float DrawnAngle()
+    {
+        var (rect, _, matrix) = Assert.Single(GUI.drawn);
+        Vector3 c = rect.center, p = matrix.MultiplyPoint(c + new Vector3(1, 0, 0)) - matrix.MultiplyPoint(c);
+        return Mathf.Atan2(p.y, p.x) * Mathf.Rad2Deg;
     }
 
     protected static void Key(string name)
