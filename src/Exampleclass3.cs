@@ -26,9 +26,9 @@ public class Exampleclass3 : MonoBehaviour {
         if (animator)
         {
             Vector3 newPosition = transform.localPosition;
-            // Here x is replaced by this frame's step rather than added to. For example, a speed
-            // of 2 at 60 fps sets x to about 0.167.
-            newPosition.x = animator.GetFloat("speed") * Time.deltaTime * 5.0f;
+            // This frame's step is added to x. For example, a speed of 2 at 60 fps moves x about
+            // 0.167 a frame.
+            newPosition.x += animator.GetFloat("speed") * Time.deltaTime * 5.0f;
             transform.localPosition = newPosition;
         }
     }

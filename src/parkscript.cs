@@ -69,10 +69,11 @@ public class parkscript : MonoBehaviour {
 		if(isleft && isright && isbleft && isbright)
 		{
 		
-			// Moving i to 1 makes park() run once per parking, not on every frame the flags hold.
+			// Moving i to the stage code, 15 after the first bay and 25 after the second, makes
+			// park() run once per parking, not on every frame the flags hold.
 			if(i==0)
 			{
-				i=1;			
+				i=issit?25:15;			
 				transform.GetComponent<truckcheck1>().park();
 			}
 			

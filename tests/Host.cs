@@ -48,6 +48,14 @@ public abstract class Host
         return g;
     }
 
+    protected static BoxCollider Box(string name, string tag = "Untagged", float x = 0, float y = 0, float z = 0)
+    {
+        var b = Add<BoxCollider>(name);
+        b.tag = tag;
+        b.transform.position = new Vector3(x, y, z);
+        return b;
+    }
+
     protected static Color Tint(GameObject g) => g.GetComponent<SpriteRenderer>().color;
 
     protected static void Mouse(GameObject at, bool pressed)
