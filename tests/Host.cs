@@ -16,6 +16,7 @@ public abstract class Host
     {
         PlayerLoop.Reset();
         Console.SetOut(output);
+        Console.SetError(output);
         Application.platform = RuntimePlatform.WindowsEditor;
         Application.sceneBuilder = null;
         Application.levels = new[] { "MenuScene", "LevelsScene", "Level1", "Level2", "Level3", "Level4", "Level5",

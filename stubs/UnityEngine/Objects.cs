@@ -159,9 +159,10 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position) => Quaternion.Inverse(transform.rotation) * (position - transform.position);
     }
 
+    /// <summary>The engine's log goes to standard error, as a player's log goes beside its screen.</summary>
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
+        public static void Log(object message) => Console.Error.WriteLine(message);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
