@@ -21,9 +21,7 @@ namespace UnityEngine
         public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.N + b.N);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.N - b.N);
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.N);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.N * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.N / d);
         // As in Unity, vectors closer than 1e-5 are equal.
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
@@ -51,7 +49,6 @@ namespace UnityEngine
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
         // The unsigned angle in degrees, 0..180.
         public static float Angle(Vector2 from, Vector2 to)
@@ -129,7 +126,6 @@ namespace UnityEngine
         public static Color black => new Color(0, 0, 0, 1);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
         public static Color red => new Color(1, 0, 0, 1);
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct Color32

@@ -23,7 +23,6 @@ namespace UnityEngine
             if (o is GameObject g) PlayerLoop.objects.Remove(g);
             if (o is Component c) c.gameObject.components.Remove(c);
         }
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -156,7 +155,6 @@ namespace UnityEngine
         }
         public Ray ScreenPointToRay(Vector3 position) =>
             new Ray(transform.position + transform.rotation * new Vector3(position.x, position.y, 0), transform.forward);
-        public Vector3 WorldToScreenPoint(Vector3 position) => Quaternion.Inverse(transform.rotation) * (position - transform.position);
     }
 
     /// <summary>The engine's log goes to standard error, as a player's log goes beside its screen.</summary>

@@ -66,7 +66,7 @@ namespace UnityEngine
     {
         /// <summary>The host's frame length; deltaTime follows timeScale.</summary>
         public static float unscaledDeltaTime = 1 / 60f;
-        public static float timeScale = 1, time, timeSinceLevelLoad, realtimeSinceStartup;
+        public static float timeScale = 1, timeSinceLevelLoad, realtimeSinceStartup;
         public static float deltaTime => unscaledDeltaTime * timeScale;
     }
 
@@ -168,7 +168,6 @@ namespace UnityEngine
             GUI.drawn.Clear();
             foreach (MonoBehaviour b in Live()) if (b.started) b.Call("OnGUI");
             Input.EndFrame();
-            Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
             Time.realtimeSinceStartup += Time.unscaledDeltaTime;
             Application.EndFrame();
@@ -186,7 +185,7 @@ namespace UnityEngine
             Input.Reset();
             PlayerPrefs.DeleteAll();
             Time.timeScale = 1;
-            Time.time = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = 0;
+            Time.timeSinceLevelLoad = Time.realtimeSinceStartup = 0;
             AudioListener.volume = 1;
             Application.pending = null;
         }
