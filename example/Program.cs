@@ -36,7 +36,7 @@ public static class Program
         Tap("resume");
         Say("resumed: pause panel " + states.pause.activeSelf + ", timeScale " + Time.timeScale);
         Mouse(driver.GasPad, true);
-        Say("gas held: rear motor torque " + driver.wheels[2].GetComponent<WheelCollider>().motorTorque);
+        Say("gas held: rear motor torque " + RearTorque());
         Until(() => car.GetComponent<Rigidbody>().isKinematic);
         Mouse(driver.GasPad, false);
         Say("car at the stop " + car.transform.position + ": passenger camera on " + (GameObject.Find("passengercam") != null));
@@ -59,12 +59,14 @@ public static class Program
     static void Step()
     {
         if (car && !car.GetComponent<Rigidbody>().isKinematic)
-            car.transform.Translate(0, 0, car.GetComponent<CarController>().wheels[2].GetComponent<WheelCollider>().motorTorque * Time.deltaTime);
+            car.transform.Translate(0, 0, RearTorque() * Time.deltaTime);
         Meet(stop, car, 3);
         Meet(passenger, car, 1.5f);
         Meet(drop, car, 3);
         PlayerLoop.Frame();
     }
+
+    static float RearTorque() => car.GetComponent<CarController>().wheels[2].GetComponent<WheelCollider>().motorTorque;
 
     static void Meet(GameObject trigger, GameObject other, float distance)
     {

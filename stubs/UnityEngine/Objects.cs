@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -145,14 +146,8 @@ namespace UnityEngine
     /// <summary>A plain orthographic camera: one screen pixel is one world unit in its own plane.</summary>
     public class Camera : Behaviour
     {
-        public static Camera main
-        {
-            get
-            {
-                GameObject g = PlayerLoop.objects.Find(o => o.tag == "MainCamera" && o.activeInHierarchy && o.GetComponent<Camera>() != null);
-                return g?.GetComponent<Camera>();
-            }
-        }
+        public static Camera main => PlayerLoop.objects.Where(o => o.tag == "MainCamera" && o.activeInHierarchy)
+            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
         public Ray ScreenPointToRay(Vector3 position) =>
             new Ray(transform.position + transform.rotation * new Vector3(position.x, position.y, 0), transform.forward);
     }
