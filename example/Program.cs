@@ -17,7 +17,7 @@ public static class Program
 
     public static void Main()
     {
-        Application.levels = new[] { "MenuScene", "LevelsScene" }.Concat(Enumerable.Range(1, 10).Select(i => "Level" + i)).ToArray();
+        Application.levels = new[] { "MenuScene" }.Concat(Enumerable.Range(1, 10).Select(i => "Level" + i)).Append("LevelsScene").ToArray();
         Application.sceneBuilder = Build;
         Application.Load("MenuScene");
         Step();

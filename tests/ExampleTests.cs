@@ -8,7 +8,7 @@ public class ExampleTests : Host
     {
         Program.Main();
         Assert.Contains("> passenger boarded: car free True, drop point shown True", Printed);
-        Assert.Contains("> complete panel shows: \"opl\" 2", Printed);
+        Assert.Contains("> complete panel shows: \"opl\" 1", Printed);
         Assert.Equal("Level2", Application.loadedLevelName);
     }
 }
