@@ -115,9 +115,9 @@ public class Uiscript : MonoBehaviour
                     // Loads the next scene by build index.
                     Application.LoadLevel(Application.loadedLevel + 1);
 				}
-                if (hit.collider.name == "btup")
+                if (hit.collider.name == "btup" && i == 0)
                     islift = true;
-                if (hit.collider.name == "btdown")
+                if (hit.collider.name == "btdown" && i == 800)
                     nolift = true;
                 if (hit.collider.name == "rate1")
                 {

@@ -149,16 +149,18 @@ public class LevelUiTests : Host
     }
 
     [Fact]
-    public void Uiscript_lift_rises_799_steps_from_btup_and_comes_back_down_from_btdown()
+    public void Uiscript_lift_rises_799_steps_from_btup_when_down_and_lowers_from_btdown_when_up()
     {
         Uiscript u = Ui();
-        Click(Button("btup", 0));
-        PlayerLoop.Run(800);
-        Assert.Equal(7.99f, u.lift.transform.position.y, 3);
-        Assert.False(Uiscript.islift);
-        Click(Button("btdown", 60));
-        PlayerLoop.Run(800);
-        Assert.Equal(0, u.lift.transform.position.y, 3);
-        Assert.False(Uiscript.nolift);
+        GameObject up = Button("btup", 0), down = Button("btdown", 60);
+        foreach (var (wrong, right, y) in new[] { (down, up, 7.99f), (up, down, 0) })
+        {
+            Click(wrong);
+            PlayerLoop.Run(100);
+            Click(right);
+            PlayerLoop.Run(1000);
+            Assert.Equal(y, u.lift.transform.position.y, 3);
+            Assert.False(Uiscript.islift || Uiscript.nolift);
+        }
     }
 }
