@@ -344,16 +344,16 @@ public class CarController : MonoBehaviour
                         }
                     }
                 }
-                // Gas is set again only while the pitch is still climbing. Once the pitch is above
-                // 1.4, the earlier apply_gas value carries it.
+                // Gas is set again every frame a finger is over the gas pad; only the pitch stops
+                // climbing above 1.4.
                 if(carIdle_audio.isPlaying && touchDown)
                 {
                     if(carIdle_audio.pitch <= 1.4f)
                     {
                         carIdle_audio.pitch += 0.01f;
-                        apply_gas = true;
-                        apply_brakes = false;
                     }
+                    apply_gas = true;
+                    apply_brakes = false;
                 }
                 else if(carIdle_audio.isPlaying && !touchDown && carIdle_audio.pitch >= 1.0f)
                 {

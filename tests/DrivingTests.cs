@@ -100,6 +100,11 @@ public class DrivingTests : Host
         Assert.True(car.carIdle_audio.isPlaying);
         Touches(Finger(0, car.GasPad, TouchPhase.Stationary), Finger(1, car.BreakPad, TouchPhase.Began));
         Assert.Equal(-9, Motor(2), 3);
+        for (int i = 0; i < 50; i++) Touches(Finger(0, car.GasPad, TouchPhase.Stationary));
+        Touches(Finger(0, car.GasPad, TouchPhase.Stationary), Finger(1, car.BreakPad, TouchPhase.Began));
+        Touches(Finger(0, car.GasPad, TouchPhase.Stationary), Finger(1, car.BreakPad, TouchPhase.Ended));
+        Touches(Finger(0, car.GasPad, TouchPhase.Stationary));
+        Assert.Equal(-9, Motor(2), 3);
     }
 
     [Fact]
