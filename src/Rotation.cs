@@ -188,7 +188,7 @@ public class Rotation : MonoBehaviour
 
     void OnDrag( Vector2 touch )
     {
-		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + steeringRect.width / 2,  Screen.height - sty - steeringRect.height / 2), p1);
+		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + steeringRect.width / 2,  Screen.height - sty - steeringRect.height / 2), touch);
       
     	// Keeps the wheel within 270 degrees either way, three quarters of a turn.
     	if (total > 270)

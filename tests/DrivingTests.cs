@@ -141,7 +141,6 @@ public class DrivingTests : Host
         PlayerLoop.Frame();
         Touches(Finger(0, 145, 395, TouchPhase.Began));
         Touches(Finger(0, 95, 395, TouchPhase.Moved));
-        Touches(Finger(0, 95, 395, TouchPhase.Moved));
         Assert.Equal(-45 / 27f, car.steer, 4);
         Touches(Finger(0, 600, 445, TouchPhase.Began));
         Touches(Finger(0, 600, 300, TouchPhase.Moved));
