@@ -96,14 +96,15 @@ public class DrivingTests : Host
         Assert.Equal(0, Brake(1));
         Touches(Finger(0, car.GearPad, TouchPhase.Began));
         Assert.False(car.carIdle_audio.isPlaying);
-        for (int i = 0; i < 125; i++) Touches(Finger(0, car.GasPad, TouchPhase.Stationary));
+        Touch held = Finger(0, car.GasPad, TouchPhase.Stationary);
+        for (int i = 0; i < 125; i++) Touches(held);
         Assert.True(car.carIdle_audio.isPlaying);
-        Touches(Finger(0, car.GasPad, TouchPhase.Stationary), Finger(1, car.BreakPad, TouchPhase.Began));
+        Touches(held, Finger(1, car.BreakPad, TouchPhase.Began));
         Assert.Equal(-9, Motor(2), 3);
-        for (int i = 0; i < 50; i++) Touches(Finger(0, car.GasPad, TouchPhase.Stationary));
-        Touches(Finger(0, car.GasPad, TouchPhase.Stationary), Finger(1, car.BreakPad, TouchPhase.Began));
-        Touches(Finger(0, car.GasPad, TouchPhase.Stationary), Finger(1, car.BreakPad, TouchPhase.Ended));
-        Touches(Finger(0, car.GasPad, TouchPhase.Stationary));
+        for (int i = 0; i < 50; i++) Touches(held);
+        Touches(held, Finger(1, car.BreakPad, TouchPhase.Began));
+        Touches(held, Finger(1, car.BreakPad, TouchPhase.Ended));
+        Touches(held);
         Assert.Equal(-9, Motor(2), 3);
     }
 
