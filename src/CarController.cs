@@ -386,14 +386,16 @@ public class CarController : MonoBehaviour
             power = power * enginePower * 1;
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
-            // Braking cuts the rear motor torque. Without braking, all brakes are released and
-            // torque is applied.
+            // Braking cuts the motor torque of all four wheels. Without braking, all brakes are
+            // released and torque is applied.
             if (brake > 0)
             {
                 GetCollider(0).brakeTorque = brake;
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
                 GetCollider(2).motorTorque = 0;
                 GetCollider(3).motorTorque = 0;
             }
@@ -485,6 +487,8 @@ public class CarController : MonoBehaviour
         GetCollider(1).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
         GetCollider(2).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
         GetCollider(3).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
+        GetCollider(0).motorTorque = 0;
+        GetCollider(1).motorTorque = 0;
         GetCollider(2).motorTorque = 0;
         GetCollider(3).motorTorque = 0;
     }

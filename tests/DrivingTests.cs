@@ -78,7 +78,12 @@ public class DrivingTests : Host
         Assert.Equal(50, Brake(2));
         car.Pause(true);
         Assert.Equal(900, Brake(1), 3);
-        Assert.Equal(0, Motor(3));
+        Assert.True(Motor(0) == 0 && Motor(3) == 0);
+        CarController.pause = false;
+        PlayerLoop.Frame();
+        Mouse(car.GearPad, false);
+        Mouse(car.BreakPad, true);
+        Assert.Equal(0, Motor(0));
     }
 
     [Fact]
