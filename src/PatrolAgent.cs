@@ -14,9 +14,9 @@ public class PatrolAgent : MonoBehaviour {
 	}
 
     void Update() {
-        // When the agent has no distance left to its destination, it is handed the next patrol
-        // point.
-        if(navAgent.remainingDistance == 0) {
+        // Once its path is ready and the agent is within half a unit of where it stops, it is
+        // handed the next patrol point.
+        if(!navAgent.pathPending && navAgent.remainingDistance < navAgent.stoppingDistance + 0.5f) {
             GoNextDestination();
         }
     }

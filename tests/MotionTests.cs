@@ -42,7 +42,7 @@ public class MotionTests : Host
     }
 
     [Fact]
-    public void PatrolAgent_hands_on_the_next_point_when_arrived_and_wraps()
+    public void PatrolAgent_hands_on_the_next_point_when_stopped_near_it_and_wraps()
     {
         var p = Add<PatrolAgent>("car", typeof(NavMeshAgent));
         p.patrolPoint = new[] { Go("a", 10).transform, Go("b", 20).transform };
@@ -51,7 +51,7 @@ public class MotionTests : Host
         {
             PlayerLoop.Frame();
             Assert.Equal(x, agent.destination.x);
-            p.transform.position = agent.destination;
+            p.transform.position = agent.destination + new Vector3(0.3f, 0, 0);
         }
     }
 

@@ -224,7 +224,8 @@ namespace UnityEngine
     /// <summary>Holds the destination; the host moves the agent, and the distance left is measured from where it stands.</summary>
     public class NavMeshAgent : Behaviour
     {
-        public bool autoBraking;
+        public bool autoBraking, pathPending;
+        public float stoppingDistance;
         public Vector3 destination;
         public float remainingDistance => Vector3.Distance(transform.position, destination);
     }
