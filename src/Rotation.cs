@@ -107,9 +107,9 @@ public class Rotation : MonoBehaviour
                     if (touch.phase == TouchPhase.Began && isInBounds(touch.position))
                     {
                         OnDown(touch.position);
-                        // This is the index in this frame's touch list, not the fingerId; only
-                        // Ended or Canceled at that index releases the wheel.
-                        steeringTouchPoint = id;
+                        // The finger is kept by its fingerId, which stays the same while other
+                        // fingers come and go; only its own Ended or Canceled releases the wheel.
+                        steeringTouchPoint = touch.fingerId;
                     }
 
                     if (touch.phase == TouchPhase.Moved && isInBounds(touch.position))
@@ -119,14 +119,14 @@ public class Rotation : MonoBehaviour
                     }
                     else if (touch.phase == TouchPhase.Ended)
                     {
-                        if (id == steeringTouchPoint)
+                        if (touch.fingerId == steeringTouchPoint)
                         {
                             OnUp();
                         }
                     }
                     else if (touch.phase == TouchPhase.Canceled)
                     {
-                        if (id == steeringTouchPoint)
+                        if (touch.fingerId == steeringTouchPoint)
                         {
                             OnUp();
                         }

@@ -140,13 +140,16 @@ public class DrivingTests : Host
     }
 
     [Fact]
-    public void Rotation_touch_drags_inside_the_wheel_only()
+    public void Rotation_touch_drags_inside_the_wheel_only_and_its_own_finger_releases_it()
     {
         Application.platform = RuntimePlatform.IPhonePlayer;
         Car(typeof(Rotation)).GetComponent<Rotation>().texture_steering = new Texture2D(100, 100);
         PlayerLoop.Frame();
-        Touches(Finger(0, 145, 395, TouchPhase.Began));
-        Touches(Finger(0, 95, 395, TouchPhase.Moved));
+        Touches(Finger(5, 600, 300, TouchPhase.Began), Finger(0, 145, 395, TouchPhase.Began));
+        Touches(Finger(5, 600, 300, TouchPhase.Ended), Finger(0, 95, 395, TouchPhase.Moved));
+        Touch held = Finger(0, 95, 395, TouchPhase.Stationary);
+        Touches(held, Finger(6, 600, 300, TouchPhase.Began));
+        Touches(held, Finger(6, 600, 300, TouchPhase.Ended));
         Assert.Equal(-45 / 27f, car.steer, 4);
         Touches(Finger(0, 600, 445, TouchPhase.Began));
         Touches(Finger(0, 600, 300, TouchPhase.Moved));
