@@ -67,8 +67,9 @@ public class CarController : MonoBehaviour
     private float timeToCollide;
     private Texture2D handleTexture;
     private RaycastHit hitinside;
-    private bool StartTheCar = false;
-    private bool EngineStart = true;
+    // No ignition step sets these, so the car counts as started and the horn works from the start.
+    private bool StartTheCar = true;
+    private bool EngineStart = false;
     public AudioClip Carignition;
     public GameObject StartTheCarText;
     public GameObject hornButton;
@@ -194,11 +195,11 @@ public class CarController : MonoBehaviour
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit))
                 {
-                    // Gas uses the held-button test. Brake and gear use the press-frame test, so
-                    // one click toggles the gear exactly once.
+                    // Gas uses the held-button test. Horn, brake and gear use the press-frame test,
+                    // so one click sounds the horn or toggles the gear exactly once.
                     if (Input.GetMouseButton(0))
                     {
-                        if (hit.collider.gameObject == hornButton && !EngineStart)
+                        if (hit.collider.gameObject == hornButton && !EngineStart && Input.GetMouseButtonDown(0))
                             GetComponent<AudioSource>().PlayOneShot(hornSound);
                         if (hit.collider.gameObject == GasPad)
                         {
