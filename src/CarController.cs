@@ -199,8 +199,6 @@ public class CarController : MonoBehaviour
                     // so one click sounds the horn or toggles the gear exactly once.
                     if (Input.GetMouseButton(0))
                     {
-                        if (hit.collider.gameObject == hornButton && !EngineStart && Input.GetMouseButtonDown(0))
-                            GetComponent<AudioSource>().PlayOneShot(hornSound);
                         if (hit.collider.gameObject == GasPad)
                         {
                             Debug.Log(hit.collider.gameObject.name);
@@ -211,6 +209,8 @@ public class CarController : MonoBehaviour
                     }
                     if (Input.GetMouseButtonDown(0))
                     {
+                        if (hit.collider.gameObject == hornButton && !EngineStart)
+                            GetComponent<AudioSource>().PlayOneShot(hornSound);
                         if (hit.collider.gameObject == BreakPad)
                         {
                             Debug.Log(hit.collider.gameObject.name);
