@@ -102,7 +102,7 @@ public class CarController : MonoBehaviour
         apply_gas = false;
         apply_brakes = false;
         platform = (int)Application.platform;
-        carscript = (CarController)transform.GetComponent("CarController");
+        carscript = GetComponent<CarController>();
         flag = false;
         // The "steer" preference divides into 270 as a float, with 10 when unset. For example, 10
         // gives 27 and 30 gives 9.

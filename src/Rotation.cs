@@ -35,7 +35,7 @@ public class Rotation : MonoBehaviour
 		sty = 300;
 		stx = 20;
         flag = false;
-  	    carScript = (CarController)transform.GetComponent("CarController");
+  	    carScript = GetComponent<CarController>();
 		steeringRect = new Rect( stx, sty, texture_steering.width*1.5f, texture_steering.height *1.5f);
 		steeringRect2 = new Rect( 0, sty-80, texture_steering.width+60, texture_steering.height+140);
   	    // Stored as an int and compared against RuntimePlatform values cast the same way.

@@ -55,7 +55,6 @@ namespace UnityEngine
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
-        public Component GetComponent(string type) => components.Find(c => c.GetType().Name == type);
         public static GameObject Find(string name) => PlayerLoop.objects.Find(o => o.name == name && o.activeInHierarchy);
         public static GameObject FindWithTag(string tag) => PlayerLoop.objects.Find(o => o.tag == tag && o.activeInHierarchy);
         /// <summary>Calls the named method on every MonoBehaviour of this object, as the host delivers messages.</summary>
@@ -73,7 +72,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
     }
 
     public class Behaviour : Component
