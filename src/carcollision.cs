@@ -38,7 +38,7 @@ public class carcollision : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().name == "up")
+        if (other.name == "up")
         {
             // Entering "up" marks the car as on the lift, swaps the parking markers and points the
             // arrow at positions[1].
@@ -46,7 +46,7 @@ public class carcollision : MonoBehaviour
 			parkin.SetActive (false);
 			parkout.SetActive (true);
         }
-        if (other.GetComponent<Collider>().name == "down")
+        if (other.name == "down")
         {
             islift = false;
         }
@@ -93,22 +93,22 @@ public class carcollision : MonoBehaviour
         if (other.name == "isleft")
         {
             isleft = true;
-            c0 = (other.GetComponent<Collider>()).gameObject;
+            c0 = other.gameObject;
         }
         if (other.name == "isright")
         {
             isright = true;
-            c1 = (other.GetComponent<Collider>()).gameObject;
+            c1 = other.gameObject;
         }
         if (other.name == "isbleft")
         {
             isbleft = true;
-            c2 = (other.GetComponent<Collider>()).gameObject;
+            c2 = other.gameObject;
         }
         if (other.name == "isbright")
         {
             isbright = true;
-            c3 = (other.GetComponent<Collider>()).gameObject;
+            c3 = other.gameObject;
         }
     }
     void OnTriggerExit(Collider other)

@@ -23,7 +23,7 @@ public class ontrigger : MonoBehaviour {
 	}
 	void OnTriggerEnter (Collider other)
 	{
-			if (other.GetComponent<Collider>().tag == "Player") {
+			if (other.tag == "Player") {
 			
 				// Switches the passenger to walking and shows the passenger camera while the
 				// player waits.
@@ -38,7 +38,7 @@ public class ontrigger : MonoBehaviour {
 			// contact.
 			passnger.GetComponent<ExampleClass> ().enabled = true;
 			// The player is frozen until ExampleClass unfreezes it on contact.
-			other.GetComponent<Collider> ().gameObject.GetComponent<Rigidbody> ().isKinematic = true;
+			other.GetComponent<Rigidbody> ().isKinematic = true;
 		}
 	}
 }

@@ -21,7 +21,7 @@ public class ontriggerreached : MonoBehaviour {
 	}
 	void OnTriggerEnter (Collider other)
 	{
-		if (other.GetComponent<Collider>().tag == "Player") {
+		if (other.tag == "Player") {
 
 
 			passngercam.SetActive (true);
@@ -35,7 +35,7 @@ public class ontriggerreached : MonoBehaviour {
 			passnger.SetActive(true);
 			passnger.GetComponent<ExampleClass1> ().enabled = true;
 			// The player stays frozen from here on, since nothing shown unfreezes it.
-			other.GetComponent<Collider> ().gameObject.GetComponent<Rigidbody> ().isKinematic = true;
+			other.GetComponent<Rigidbody> ().isKinematic = true;
 			// Starts the 120-frame wait for the complete panel and saves level progress.
 			states.isfinish();
 		}

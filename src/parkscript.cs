@@ -99,25 +99,25 @@ public class parkscript : MonoBehaviour {
  		if(other.name=="fleft")
 		{
 			isleft=true;
-			c0=other.GetComponent<Collider>().gameObject;
+			c0=other.gameObject;
 		}
 		
 		if(other.name=="fright")
 		{
 			isright=true;
-			c1=other.GetComponent<Collider>().gameObject;
+			c1=other.gameObject;
 		}
 		
 		if(other.name=="bleft")
 		{
 			isbleft=true;
-			c2=other.GetComponent<Collider>().gameObject;
+			c2=other.gameObject;
 		}
 		
 		if(other.name=="bright")
 		{
 			isbright=true;
-			c3=other.GetComponent<Collider>().gameObject;
+			c3=other.gameObject;
 		}
  	}
 	
