@@ -40,7 +40,7 @@ public class truckcheck1 : MonoBehaviour
 	public Vector3 centerofmass;
 		public float maxTorque = 40;
 	RaycastHit hit;
-	RaycastHit hit2;
+	RaycastHit touchHit;
 
 	void Update ()
 
@@ -84,11 +84,11 @@ public class truckcheck1 : MonoBehaviour
 		
 							Touch touch = Input.GetTouch (i); 
 					
-						Ray Blue = cam.ScreenPointToRay (Input.touches [i].position);
+						Ray touchRay = cam.ScreenPointToRay (touch.position);
 						
-							Physics.Raycast (Blue, out hit2); 
+							Physics.Raycast (touchRay, out touchHit); 
 					
-							if (hit2.collider != null && hit2.collider.name == "race") {
+							if (touchHit.collider != null && touchHit.collider.name == "race") {
 				
 								// rvs selects the direction: +maxTorque drives forward, -maxTorque
 								// reverses. The brakes are released either way.
@@ -117,7 +117,7 @@ public class truckcheck1 : MonoBehaviour
 							}
 						
 				
-							if (hit2.collider != null && hit2.collider.name == "brake") {
+							if (touchHit.collider != null && touchHit.collider.name == "brake") {
 					BreakBtn.GetComponent<SpriteRenderer>().sprite=Break2;
 								// Sets the rear brakes to 70 but leaves any motor torque already
 								// applied.
@@ -129,7 +129,7 @@ public class truckcheck1 : MonoBehaviour
 					
 							// When any touch ends, on a button or not, both sprites reset and all
 							// rear torque clears.
-							if (Input.GetTouch (i).phase == TouchPhase.Ended) 
+							if (touch.phase == TouchPhase.Ended) 
 							{
 					RaceBtn.GetComponent<SpriteRenderer>().sprite=race1;BreakBtn.GetComponent<SpriteRenderer>().sprite=Break1;
 								wheelRR.motorTorque = 0;
