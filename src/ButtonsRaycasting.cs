@@ -117,21 +117,21 @@ public class ButtonsRaycasting : MonoBehaviour {
 
     }
 
-    void ButtonSelector(string go, bool a)
+    void ButtonSelector(string buttonName, bool pressed)
     {
         // Find returns the first object with this name, which may not be the one the ray hit if
         // names repeat.
-        SpriteRenderer m = GameObject.Find(go).GetComponent<SpriteRenderer>();
-        if (m != null)
+        SpriteRenderer spri = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+        if (spri != null)
         {
 
-            if (a)
+            if (pressed)
             {
-                m.color = Color.gray;
+                spri.color = Color.gray;
             }
             else
             {
-                m.color = Color.white;
+                spri.color = Color.white;
             }
         }
     }

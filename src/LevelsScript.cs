@@ -104,12 +104,12 @@ public class LevelsScript : MonoBehaviour
             }
         }
     }
-    void ButtonSelector(string go, bool a)
+    void ButtonSelector(string buttonName, bool pressed)
     {
         // GameObject.Find searches by name. If several objects share the name, it takes whichever
         // one it finds.
-        SpriteRenderer spri = GameObject.Find(go).GetComponent<SpriteRenderer>();
-        if (a)
+        SpriteRenderer spri = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+        if (pressed)
         {
             spri.color = Color.black;
         }

@@ -96,11 +96,11 @@ public class LevelsScript1 : MonoBehaviour
         }
     }
 
-    void ButtonSelector(string go,bool a)
+    void ButtonSelector(string buttonName, bool pressed)
     {
         // The button is looked up by name. If no object has that name, Find returns null.
-        SpriteRenderer spri = GameObject.Find(go).GetComponent<SpriteRenderer>();
-        if (a)
+        SpriteRenderer spri = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+        if (pressed)
         {
             spri.color = Color.gray;
         }

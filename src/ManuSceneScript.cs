@@ -47,13 +47,13 @@ public class ManuSceneScript : MonoBehaviour
             }
         }
     }
-    void ButtonSelector(string go, bool a)
+    void ButtonSelector(string buttonName, bool pressed)
     {
         // Objects without a SpriteRenderer are left untouched.
-        SpriteRenderer spri = GameObject.Find(go).GetComponent<SpriteRenderer>();
+        SpriteRenderer spri = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
         if (spri != null)
         {
-            if (a)
+            if (pressed)
             {
                 spri.color = Color.gray;
             }

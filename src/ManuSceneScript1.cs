@@ -54,13 +54,13 @@ public class ManuSceneScript1 : MonoBehaviour
             }
         }
     }
-    void ButtonSelector(string go, bool a)
+    void ButtonSelector(string buttonName, bool pressed)
     {
-        SpriteRenderer spri = GameObject.Find(go).GetComponent<SpriteRenderer>();
+        SpriteRenderer spri = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
         // Objects without a SpriteRenderer are left untouched.
         if (spri != null)
         {
-            if (a)
+            if (pressed)
             {
                 spri.color = Color.gray;
             }

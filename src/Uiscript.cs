@@ -145,19 +145,19 @@ public class Uiscript : MonoBehaviour
 		}
     }
 
-    void ButtonSelector(string go, bool a)
+    void ButtonSelector(string buttonName, bool pressed)
     {
-        SpriteRenderer g = GameObject.Find(go).GetComponent<SpriteRenderer>();
+        SpriteRenderer spri = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
 
-        if (g != null)
+        if (spri != null)
         {
-            if (a == true)
+            if (pressed == true)
             {
-                g.color = Color.gray;
+                spri.color = Color.gray;
             }
             else
             {
-                g.color = Color.white;
+                spri.color = Color.white;
             }
         }
     }
