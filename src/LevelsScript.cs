@@ -9,11 +9,11 @@ public class LevelsScript : MonoBehaviour
     public Camera cam;
     int loadlevel;
     public GameObject levelsd, dmanu, loading;
-    int a=0;
+    int chosenLevel=0;
     // Use this for initialization
     void Start()
     {
-        a = 0;
+        chosenLevel = 0;
         // The loop unlocks levels 0 through "opl" inclusive. An unset key unlocks only the first,
         // and the array needs at least opl+1 entries.
         for (int i = 0; i <= PlayerPrefs.GetInt("opl"); i++)
@@ -42,52 +42,52 @@ public class LevelsScript : MonoBehaviour
                 if (hit.collider.name == "1")
                 {
                     loading.SetActive(true);
-                    a = 1;
+                    chosenLevel = 1;
                 }
                 if (hit.collider.name == "2")
                     {
                     loading.SetActive(true);
-                    a = 2;
+                    chosenLevel = 2;
                 }
                 if (hit.collider.name == "3")
                     {
                     loading.SetActive(true);
-                    a = 3;
+                    chosenLevel = 3;
                 }
                 if (hit.collider.name == "4")
                     {
                     loading.SetActive(true);
-                    a = 4;
+                    chosenLevel = 4;
                 }
                 if (hit.collider.name == "5")
                     {
                     loading.SetActive(true);
-                    a = 5;
+                    chosenLevel = 5;
                 }
                 if (hit.collider.name == "6")
                 {
                     loading.SetActive(true);
-                    a = 6;
+                    chosenLevel = 6;
                 }
                 if (hit.collider.name == "7")
                 {
                     loading.SetActive(true);
-                    a = 7;
+                    chosenLevel = 7;
                 }
                 if (hit.collider.name == "8")
                 {
                     loading.SetActive(true);
-                    a = 8;
+                    chosenLevel = 8;
                 }
                 if (hit.collider.name == "9")
                 {
                     loading.SetActive(true);
-                    a = 9;
+                    chosenLevel = 9;
                 }
                 if (hit.collider.name == "10")
                 {
                     loading.SetActive(true);
-                    a = 10;
+                    chosenLevel = 10;
                 }
                 
                 // The back button swaps panels within this scene without loading anything.
@@ -122,6 +122,6 @@ public class LevelsScript : MonoBehaviour
     {
         // The scene is loaded by a bare number. For example, a value of 3 loads scene "3", and 0
         // stays in place until a button is picked.
-        Application.LoadLevel(a.ToString());
+        Application.LoadLevel(chosenLevel.ToString());
     }
 }

@@ -4,7 +4,7 @@ public class lightscript : MonoBehaviour {
 
     public GameObject light1;
     public GameObject light2; 
-    int a;
+    int frameCount;
 	void Start () {
 	
 	}
@@ -13,15 +13,15 @@ public class lightscript : MonoBehaviour {
 	void Update () {
         // Swaps the lights every 20 frames, so a full blink takes 40 frames, about 0.67 s at 60
         // fps.
-        a++;
-        if (a == 20)
+        frameCount++;
+        if (frameCount == 20)
         {
             light1.SetActive(false);
             light2.SetActive(true);
         }
-        if (a == 40)
+        if (frameCount == 40)
         {
-            a = 0;
+            frameCount = 0;
             light1.SetActive(true);
             light2.SetActive(false);
         }
