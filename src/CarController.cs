@@ -137,8 +137,8 @@ public class CarController : MonoBehaviour
         soundPlay = true;
     }
 
-    public void isGameStarted(bool temp) {
-        isGameStart = temp;
+    public void isGameStarted(bool started) {
+        isGameStart = started;
     }
     public void Default() {
         GearPad.GetComponent<SpriteRenderer>().sprite = gearForward;

@@ -93,9 +93,9 @@ public class GAMEStates : MonoBehaviour {
 		
 	}
 	
-	public void ispause (bool a)
+	public void ispause (bool paused)
 	{
-		if (a) {
+		if (paused) {
 		
 			butttons.SetActive (false);
 			pause.SetActive(true);

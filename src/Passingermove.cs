@@ -36,8 +36,8 @@ public class Passingermove : MonoBehaviour
             }
         }
     }
-    public void checkcamera(bool a)
+    public void checkcamera(bool camera2)
     {
-        iscamera2 = a;
+        iscamera2 = camera2;
     }
 }

@@ -25,7 +25,7 @@ public class Rotation : MonoBehaviour
       int Platform;
  RaycastHit hit,hit2;
 
-   int steeringTouchPoint;
+   int steeringFingerId;
 	void  Pause ( bool val  )
 	{
 		isPaused = val;
@@ -109,7 +109,7 @@ public class Rotation : MonoBehaviour
                         OnDown(touch.position);
                         // The finger is kept by its fingerId, which stays the same while other
                         // fingers come and go; only its own Ended or Canceled releases the wheel.
-                        steeringTouchPoint = touch.fingerId;
+                        steeringFingerId = touch.fingerId;
                     }
 
                     if (touch.phase == TouchPhase.Moved && isInBounds(touch.position))
@@ -119,14 +119,14 @@ public class Rotation : MonoBehaviour
                     }
                     else if (touch.phase == TouchPhase.Ended)
                     {
-                        if (touch.fingerId == steeringTouchPoint)
+                        if (touch.fingerId == steeringFingerId)
                         {
                             OnUp();
                         }
                     }
                     else if (touch.phase == TouchPhase.Canceled)
                     {
-                        if (touch.fingerId == steeringTouchPoint)
+                        if (touch.fingerId == steeringFingerId)
                         {
                             OnUp();
                         }
